@@ -13,6 +13,14 @@ public class C_LanguageController : MonoBehaviour
     public static string _lang;
 
     /// <summary>
+    /// Sets the system language before any scene reads a text or a voice line.
+    /// </summary>
+    void Awake()
+    {
+        f_SetLang(f_GetLang());
+    }
+
+    /// <summary>
     /// this method is return current language
     /// </summary>
     /// <returns></returns>
