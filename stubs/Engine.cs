@@ -253,13 +253,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The first active object with that name, or null.
+        /// The first object with that name, active unless asked otherwise, or null.
         /// </summary>
-        public static GameObject f_Find(string name)
+        public static GameObject f_Find(string name, bool active = true)
         {
             foreach (GameObject obj in ml_objects)
             {
-                if (obj.activeInHierarchy && obj.name == name)
+                if ((obj.activeInHierarchy || !active) && obj.name == name)
                     return obj;
             }
             return null;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -12,10 +13,63 @@ public class C_TestBase
 {
     protected readonly string mv_prefs_file = Path.Combine(Path.GetTempPath(), "story-game-test-" + Guid.NewGuid() + ".txt");
 
+    protected readonly StringWriter mv_output = new StringWriter();
+    protected readonly List<string> ml_levels = new List<string>();
+
     public C_TestBase()
     {
         C_Engine.f_Reset(mv_prefs_file);
         C_Engine.mv_level_builder = null;
+        C_Engine.mv_out = mv_output;
+    }
+
+    /// <summary>
+    /// The kept object and the level, as the host starts them; later levels are only noted.
+    /// </summary>
+    protected GameObject f_Play(string level)
+    {
+        GameObject game = C_SceneBuilder.f_BuildKeptObject();
+        C_Engine.mv_level_builder = name =>
+        {
+            ml_levels.Add(name);
+            if (ml_levels.Count == 1)
+                C_SceneBuilder.f_Build(name);
+        };
+        C_Engine.f_LoadLevel(level);
+        return game;
+    }
+
+    /// <summary>
+    /// Frames until the condition holds; fails after the given seconds.
+    /// </summary>
+    protected static void f_RunUntil(Func<bool> condition, float seconds)
+    {
+        for (int frame = 0; !condition(); frame++)
+        {
+            Assert.True(frame < seconds * 60, "not reached in " + seconds + " s");
+            C_Engine.f_Step();
+        }
+    }
+
+    protected void f_RunUntilLevel(string level, float seconds)
+    {
+        f_RunUntil(() => ml_levels.Contains(level), seconds);
+    }
+
+    protected static GameObject f_Find(string name)
+    {
+        return C_Engine.f_Find(name, false);
+    }
+
+    protected static Animator f_Anim(string name)
+    {
+        return f_Find(name).GetComponent<Animator>();
+    }
+
+    protected void f_Said(params string[] ml_lines)
+    {
+        foreach (string line in ml_lines)
+            Assert.Contains("] " + line + "\n", mv_output.ToString());
     }
 
     protected static GameObject f_MainCamera(float x)
