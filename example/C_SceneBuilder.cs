@@ -38,6 +38,21 @@ public static partial class C_SceneBuilder
             case "Scene8":
                 f_Scene8();
                 break;
+            case "Scene1":
+                f_Scene1();
+                break;
+            case "Scene2":
+                f_Scene2();
+                break;
+            case "Scene7.1":
+                f_Scene7_1();
+                break;
+            case "Scene7.3":
+                f_Scene7_3();
+                break;
+            case "Scene7.5":
+                f_Scene7_5();
+                break;
             default:
                 C_Engine.f_Say("the level " + level + " is not part of this code: nothing to play");
                 break;
