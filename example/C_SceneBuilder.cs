@@ -53,6 +53,15 @@ public static partial class C_SceneBuilder
             case "Scene7.5":
                 f_Scene7_5();
                 break;
+            case "Scene3":
+                f_Scene3();
+                break;
+            case "Scene4":
+                f_Scene4();
+                break;
+            case "Scene5":
+                f_Scene5();
+                break;
             default:
                 C_Engine.f_Say("the level " + level + " is not part of this code: nothing to play");
                 break;

@@ -53,7 +53,7 @@ public class C_TestBase
 
     protected void f_RunUntilLevel(string level, float seconds)
     {
-        f_RunUntil(() => ml_levels.Contains(level), seconds);
+        f_RunUntil(() => ml_levels.Count > 1 && ml_levels[ml_levels.Count - 1] == level, seconds);
     }
 
     protected static GameObject f_Find(string name)
