@@ -62,6 +62,12 @@ public static partial class C_SceneBuilder
             case "Scene5":
                 f_Scene5();
                 break;
+            case "Scene6":
+                f_Scene6();
+                break;
+            case "Scene7.4":
+                f_Scene7_4();
+                break;
             default:
                 C_Engine.f_Say("the level " + level + " is not part of this code: nothing to play");
                 break;

@@ -608,7 +608,7 @@ public class C_Scene6Controll : MonoBehaviour
 
     public static string Serialize(Color color)
     {
-        return string.Format("{0},{1},{2},{3}",
+        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3}",
             color.a,
             color.r,
             color.g,

@@ -98,12 +98,10 @@ public class C_Scene7_4Controll : MonoBehaviour
 		{
 			try
 			{
-				// float.Parse uses the current culture, so a decimal comma would split the string
-				// into extra parts.
-				color.a = float.Parse(info[0]);
-				color.r = float.Parse(info[1]);
-				color.g = float.Parse(info[2]);
-				color.b = float.Parse(info[3]);
+				color.a = float.Parse(info[0], System.Globalization.CultureInfo.InvariantCulture);
+				color.r = float.Parse(info[1], System.Globalization.CultureInfo.InvariantCulture);
+				color.g = float.Parse(info[2], System.Globalization.CultureInfo.InvariantCulture);
+				color.b = float.Parse(info[3], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			catch
 			{
