@@ -32,6 +32,7 @@ public class C_TestBase
         C_Engine.mv_level_builder = name =>
         {
             ml_levels.Add(name);
+            Assert.Equal(ml_levels.Count - 1, ManagerGoogle.Instance.mv_fullscreen_count);
             if (ml_levels.Count == 1)
                 C_SceneBuilder.f_Build(name);
         };
