@@ -2,7 +2,6 @@
 // 2D box colliders with Physics2D.Raycast at a point, and the audio, animation, particle, sprite
 // and text assets, which keep their state and render nothing.
 using System.Collections.Generic;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -22,7 +21,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         /// <summary>
         /// The enabled camera of an active object tagged MainCamera.
@@ -214,10 +212,5 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public byte[] bytes { get; internal set; }
-
-        public string text
-        {
-            get { return Encoding.UTF8.GetString(bytes); }
-        }
     }
 }

@@ -8,15 +8,11 @@ namespace OnePF
 {
     public enum OptionsVerifyMode
     {
-        VERIFY_EVERYTHING,
-        VERIFY_SKIP,
         VERIFY_ONLY_KNOWN,
     }
 
     public enum SearchStrategy
     {
-        INSTALLER,
-        BEST_FIT,
         INSTALLER_THEN_BEST_FIT,
     }
 
@@ -102,13 +98,11 @@ namespace OnePF
         /// Each mapping asked for: the SKU, the store, the SKU in that store.
         /// </summary>
         public static List<string[]> ml_mapped = new List<string[]>();
-        public static Options mv_options;
         private static bool mv_paid;
 
         internal static void f_Reset()
         {
             ml_mapped.Clear();
-            mv_options = null;
             mv_paid = false;
             OpenIABEventManager.f_Clear();
         }
@@ -123,7 +117,6 @@ namespace OnePF
 
         public static void init(Options options)
         {
-            mv_options = options;
             OpenIABEventManager.f_BillingSupported();
         }
 

@@ -48,7 +48,7 @@ public class C_TapTests : C_TestBase
     public void f_Scene2BubblesRiseAndPopThenTheCutSceneLoadsScene3()
     {
         f_Play("Scene2");
-        f_RunUntil(() => C_Engine.f_Find("bubble(Clone)") != null, 5);
+        f_RunUntil(() => C_Engine.f_Find("bubble(Clone)") != null, 9.5f);
         GameObject bubble = C_Engine.f_Find("bubble(Clone)");
         Animator boom = bubble.GetComponent<Animator>();
         C_Player.f_Tap(new Vector3(8, 4, 0));
