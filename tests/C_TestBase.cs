@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,7 @@ public class C_TestBase
 
     public C_TestBase()
     {
+        CultureInfo.CurrentUICulture = new CultureInfo("en-US");
         C_Engine.f_Reset(mv_prefs_file);
         C_Engine.mv_level_builder = null;
         C_Engine.mv_out = mv_output;
