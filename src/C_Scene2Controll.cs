@@ -155,8 +155,7 @@ public class C_Scene2Controll : MonoBehaviour
         gmo.GetComponent<Animator>().SetInteger("boom", 1);
         yield return new WaitForSeconds(0.08f);
         gmo.GetComponent<Animator>().SetInteger("boom", 0);
-        // The tween on this bubble keeps running after Destroy; its OnComplete then destroys an
-        // object that is already gone.
+        gmo.transform.DOKill();
         Destroy(gmo);
     }
 }
