@@ -117,7 +117,7 @@ public class C_Scene2Controll : MonoBehaviour
         int count = Random.Range(0, 2);
         for (int i = 0; i < count; i++)
         {
-            GameObject gmo = Instantiate(mv_bubble, new Vector3(Random.Range(-3f, 3f), -2.5f, 0), mv_bubble.transform.rotation) as GameObject;
+            GameObject gmo = Instantiate(mv_bubble, new Vector3(Random.Range(-3f, 3f), -2.5f, 0), mv_bubble.transform.rotation);
             gmo.SetActive(true);
             // The bubble rises to y = 5 over 6 to 10 seconds, drifting up to 2 units sideways, and
             // is destroyed on arrival.

@@ -70,14 +70,14 @@ public class C_Scene7_1Controll : MonoBehaviour
 	/// </summary>
 	IEnumerator f_CreatePomidor(Vector3 pos)
 	{
-		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation) as GameObject;
+		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation);
 		gmo.SetActive(true);
 		yield return new WaitForSeconds(0.2f);
 		Destroy(gmo);
 	}
 	IEnumerator f_CreatePomidor(Vector3 pos, GameObject dino)
 	{
-		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation) as GameObject;
+		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation);
 		// The single shared hit effect is moved to each tap, so rapid hits replay it in the latest
 		// spot.
 		mv_popadenie.transform.position = new Vector3(pos.x, pos.y, 0);

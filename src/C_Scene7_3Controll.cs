@@ -66,14 +66,14 @@ public class C_Scene7_3Controll : MonoBehaviour
 	IEnumerator f_CreatePomidor(Vector3 pos)
 	{
 		// Clones are placed at z = 0 because ScreenToWorldPoint returns the camera's depth.
-		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation) as GameObject;
+		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation);
 		gmo.SetActive(true);
 		yield return new WaitForSeconds(0.2f);
 		Destroy(gmo);
 	}
 	IEnumerator f_CreatePomidor(Vector3 pos, GameObject dino)
 	{
-		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation) as GameObject;
+		GameObject gmo = Instantiate(mv_puzir, new Vector3(pos.x, pos.y, 0), mv_puzir.transform.rotation);
 		// Placing the effect before the 0.2 second wait means a second hit can move it before it
 		// plays.
 		mv_popadenie.transform.position = new Vector3(pos.x, pos.y, 0);
