@@ -24,8 +24,8 @@ public class C_Scene1Controll : MonoBehaviour
 
     private List<GameObject> ml_for_sort = new List<GameObject>();
 
-    private List<int> ml_numbers = new List<int>();
-    private List<int> ml_numbers1 = new List<int>();
+    private List<int> ml_place_numbers = new List<int>();
+    private List<int> ml_person_numbers = new List<int>();
 
     // Use this for initialization
     void Start()
@@ -50,37 +50,37 @@ public class C_Scene1Controll : MonoBehaviour
         int num;
 
         // Picks 5 distinct place indices from 0 to 6, so ml_places needs at least 7 entries.
-        while (ml_numbers.Count < 5)
+        while (ml_place_numbers.Count < 5)
         {
             num = Random.Range(0, 7);
-            if (!ml_numbers.Contains(num))
-                ml_numbers.Add(num);
+            if (!ml_place_numbers.Contains(num))
+                ml_place_numbers.Add(num);
         }
 
         // Picks one of two spawn layouts; each spawn point needs at least 5 children.
         num = Random.Range(0, 2);
-        for (int i = 0; i < ml_numbers.Count; i++)
+        for (int i = 0; i < ml_place_numbers.Count; i++)
         {
-            ml_places[ml_numbers[i]].SetActive(true);
-            ml_places[ml_numbers[i]].transform.position = ml_spawn_points[num].transform.GetChild(i).transform.position;
-            ml_for_sort.Add(ml_places[ml_numbers[i]]);
+            ml_places[ml_place_numbers[i]].SetActive(true);
+            ml_places[ml_place_numbers[i]].transform.position = ml_spawn_points[num].transform.GetChild(i).transform.position;
+            ml_for_sort.Add(ml_places[ml_place_numbers[i]]);
         }
 
         // Builds a random permutation of 0 to 4, one character child per place, so each character
         // shows exactly once.
         for (int i = 0; i < 5; i++)
         {
-            int tmp = ml_numbers1.Count;
-            while (tmp == ml_numbers1.Count)
+            int tmp = ml_person_numbers.Count;
+            while (tmp == ml_person_numbers.Count)
             {
                 num = Random.Range(0, 5);
-                if (!ml_numbers1.Contains(num))
-                    ml_numbers1.Add(num);
+                if (!ml_person_numbers.Contains(num))
+                    ml_person_numbers.Add(num);
             }
         }
-        for (int i = 0; i < ml_numbers1.Count; i++)
+        for (int i = 0; i < ml_person_numbers.Count; i++)
         {
-            ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.SetActive(true);
+            ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.SetActive(true);
         }
         f_SetStartAnimation();
         // Sorted by y with the lowest first, so sorting offsets from ml_layers follow screen
@@ -166,50 +166,50 @@ public class C_Scene1Controll : MonoBehaviour
                 command.text = ml_keys_text[0];
                 C_LanguageController.f_SetText(command);
                 C_AudioController.f_SetFindLouie(command_zvuk);
-                for (int i = 0; i < ml_numbers1.Count; i++)
+                for (int i = 0; i < ml_person_numbers.Count; i++)
                 {
-                    if (ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.tag == "rikki")
-                        ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
+                    if (ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.tag == "rikki")
+                        ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
                 }
                 break;
             case 1:
                 command.text = ml_keys_text[1];
                 C_LanguageController.f_SetText(command);
                 C_AudioController.f_SetFindPeppa(command_zvuk);
-                for (int i = 0; i < ml_numbers1.Count; i++)
+                for (int i = 0; i < ml_person_numbers.Count; i++)
                 {
-                    if (ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.tag == "peppa")
-                        ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
+                    if (ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.tag == "peppa")
+                        ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
                 }
                 break;
             case 2:
                 command.text = ml_keys_text[2];
                 C_LanguageController.f_SetText(command);
                 C_AudioController.f_SetFindGeorge(command_zvuk);
-                for (int i = 0; i < ml_numbers1.Count; i++)
+                for (int i = 0; i < ml_person_numbers.Count; i++)
                 {
-                    if (ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.tag == "george")
-                        ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
+                    if (ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.tag == "george")
+                        ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
                 }
                 break;
             case 3:
                 command.text = ml_keys_text[3];
                 C_LanguageController.f_SetText(command);
                 C_AudioController.f_SetFindArchie(command_zvuk);
-                for (int i = 0; i < ml_numbers1.Count; i++)
+                for (int i = 0; i < ml_person_numbers.Count; i++)
                 {
-                    if (ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.tag == "piggy")
-                        ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
+                    if (ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.tag == "piggy")
+                        ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
                 }
                 break;
             case 4:
                 command.text = ml_keys_text[4];
                 C_LanguageController.f_SetText(command);
                 C_AudioController.f_SetFindMark(command_zvuk);
-                for (int i = 0; i < ml_numbers1.Count; i++)
+                for (int i = 0; i < ml_person_numbers.Count; i++)
                 {
-                    if (ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.tag == "danny")
-                        ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
+                    if (ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.tag == "danny")
+                        ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.GetComponent<BoxCollider2D>().enabled = true;
                 }
                 break;
         }
@@ -258,11 +258,11 @@ public class C_Scene1Controll : MonoBehaviour
     /// </summary>
     private void f_SetStartAnimation()
     {
-        for (int i = 0; i < ml_numbers1.Count; i++)
+        for (int i = 0; i < ml_person_numbers.Count; i++)
         {
             // Picks one of hiding animations 1 to 3, since the upper bound of the int Random.Range
             // is excluded.
-            ml_places[ml_numbers[i]].transform.GetChild(ml_numbers1[i]).gameObject.GetComponent<Animator>().SetInteger("pryatki", Random.Range(1, 4));
+            ml_places[ml_place_numbers[i]].transform.GetChild(ml_person_numbers[i]).gameObject.GetComponent<Animator>().SetInteger("pryatki", Random.Range(1, 4));
         }
     }
     /// <summary>
