@@ -67,8 +67,8 @@ public class C_Scene5Controll : MonoBehaviour {
 	//генератор предметов
 	void f_Generator()
 	{
-		int a = 0;
-		List<int> txt = new List<int> ();
+		int item = 0;
+		List<int> items = new List<int> ();
 
 		//удаление ранее созданных предметов
 		for (int j = 0; j < ml_inst_obj.Count;j++) 
@@ -76,46 +76,46 @@ public class C_Scene5Controll : MonoBehaviour {
 		ml_inst_obj.Clear ();
 
 		//генерация рандомных условий
-		while (txt.Count < 2) 
+		while (items.Count < 2) 
 		{
 			// Goal items come only from the last ten children of mv_shop_items, and ml_need_items
 			// is never cleared, so five calls use up all ten and a sixth call would loop forever.
-			a = UnityEngine.Random.Range (mv_shop_items.transform.childCount - 10, mv_shop_items.transform.childCount);
-			if (!ml_need_items.Contains (a))
+			item = UnityEngine.Random.Range (mv_shop_items.transform.childCount - 10, mv_shop_items.transform.childCount);
+			if (!ml_need_items.Contains (item))
 			{
-				txt.Add (a);
-				ml_need_items.Add (a);
+				items.Add (item);
+				ml_need_items.Add (item);
 			}
 		}
 		//генерация рандомных предметов из списка
-		while (txt.Count < mv_shelve.transform.childCount)
+		while (items.Count < mv_shelve.transform.childCount)
 		{
 			// Filler items come from the other children; the shelf needs at least two more slots
 			// than that range has values, or this loop never ends.
-			a = UnityEngine.Random.Range (0, mv_shop_items.transform.childCount - 10);
-			if (!txt.Contains (a))
-				txt.Add (a);
+			item = UnityEngine.Random.Range (0, mv_shop_items.transform.childCount - 10);
+			if (!items.Contains (item))
+				items.Add (item);
 		}
 		//перемешивание списка предметов
 		System.Random rnd = new System.Random ();
 		// Shuffling places goal items in random shelf slots rather than in the first two.
-		for (int i = txt.Count - 1; i >= 0; i--)
+		for (int i = items.Count - 1; i >= 0; i--)
 		{
 			// Next(i) excludes i, so an item never stays in place (Sattolo's shuffle); at i = 0 it
 			// swaps with itself.
 			int k = rnd.Next (i);
-			int tmp = txt [i];
-			txt [i] = txt [k];
-			txt [k] = tmp;
+			int tmp = items [i];
+			items [i] = items [k];
+			items [k] = tmp;
 		}
 		//создание префабов
 		GameObject g_shop = Instantiate(mv_shop_items);
 		for (int i = 0; i < mv_shelve.transform.childCount; i++) 
 		{
-			GameObject g = Instantiate (g_shop.transform.GetChild (txt [i]), mv_shelve.transform.GetChild (i).gameObject.transform.position, mv_shelve.transform.GetChild (i).gameObject.transform.rotation).gameObject;
+			GameObject g = Instantiate (g_shop.transform.GetChild (items [i]), mv_shelve.transform.GetChild (i).gameObject.transform.position, mv_shelve.transform.GetChild (i).gameObject.transform.rotation).gameObject;
 			// Goal items are left out of ml_inst_obj, so the next call destroys only filler and
 			// goal items stay on the shelf.
-			if (!ml_need_items.Contains(txt[i]))
+			if (!ml_need_items.Contains(items[i]))
 				ml_inst_obj.Add (g);
 		}
 		Destroy (g_shop);
