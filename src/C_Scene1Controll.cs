@@ -135,7 +135,7 @@ public class C_Scene1Controll : MonoBehaviour
             {
                 if (mv_count_find == 5)
                     f_Win();
-            }); ;
+            });
         }
         else
         {

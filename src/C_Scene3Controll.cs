@@ -60,7 +60,6 @@ public class C_Scene3Controll : MonoBehaviour
         Instance = this;
 
         StartCoroutine(f_SetProretries());
-        return;
     }
 
     void Update()

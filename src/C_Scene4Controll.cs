@@ -46,7 +46,6 @@ public class C_Scene4Controll : MonoBehaviour
         ManagerGoogle.Instance.LoadBannerAd(AdmobAd.BannerAdType.Universal_SmartBanner, AdmobAd.AdLayout.Bottom_Centered);
         GoogleAnalytics.Instance.LogScreen("Scene4");
         StartCoroutine(f_SetProretries());
-        return;
     }
 
     void Update()
