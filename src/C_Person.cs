@@ -3,7 +3,7 @@ using UnityEngine;
 public class C_Person : MonoBehaviour {
 
 	/// <summary>
-	/// Flags per person; only their names are shown here.
+	/// Whether the person already has a helmet (kaska) and a trowel (masterok).
 	/// </summary>
 	public bool mv_have_kaska, mv_have_masterok;
 

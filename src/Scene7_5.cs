@@ -122,7 +122,7 @@ public class C_Scene7_5Controll : MonoBehaviour
 		ml_fourth_ms[1].SetInteger("joy", 1);
 		ml_fourth_ms[2].SetInteger("joy", 1);
 		yield return new WaitForSeconds(2f);
-		// The canvas presumably holds the button that calls f_Next, which leaves the scene.
+		// The canvas holds the Next button, which calls f_Next to leave the scene.
 		mv_canvas.SetActive(true);
 	}
 	void f_Click()
