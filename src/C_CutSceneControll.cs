@@ -82,8 +82,8 @@ public class C_CutSceneControll : MonoBehaviour
 		float count_steps = (mv_camera.GetComponent<Camera> ().orthographicSize - 2f) / step;
 		// Camera move and canvas scale are split over the same number of steps, so all three reach
 		// their targets together.
-		float step2 = Vector3.Distance (mv_camera.transform.position, mv_end_camera_pos) / count_steps;
-		float step3 = Vector3.Distance (mv_canvas.transform.localScale, mv_end_canvas_scale) / count_steps;
+		float step_cam_position = Vector3.Distance (mv_camera.transform.position, mv_end_camera_pos) / count_steps;
+		float step_canvas_scale = Vector3.Distance (mv_canvas.transform.localScale, mv_end_canvas_scale) / count_steps;
 		// Runs at the same time as the loop below, which also writes the camera position, so the
 		// two motions overlap.
 		mv_camera.transform.DOMoveY (-1f, step * count_steps);
@@ -91,12 +91,12 @@ public class C_CutSceneControll : MonoBehaviour
 		// count_steps plus frame overhead.
 		for (float i = mv_camera.GetComponent<Camera> ().orthographicSize; i > 2f; i-=step )
 		{
-			mv_camera.transform.position = Vector3.MoveTowards (mv_camera.transform.position, mv_end_camera_pos, step2);
+			mv_camera.transform.position = Vector3.MoveTowards (mv_camera.transform.position, mv_end_camera_pos, step_cam_position);
 			// Keeps the canvas centred on the camera, moving it at most 1 unit per step and
 			// keeping its own z.
 			mv_canvas.transform.position = Vector3.MoveTowards(mv_canvas.transform.position, new Vector3(mv_camera.transform.position.x, mv_camera.transform.position.y, mv_canvas.transform.position.z), 1f);
 			mv_camera.GetComponent<Camera> ().orthographicSize-=step;
-			mv_canvas.transform.localScale = Vector3.MoveTowards (mv_canvas.transform.localScale, mv_end_canvas_scale, step3);
+			mv_canvas.transform.localScale = Vector3.MoveTowards (mv_canvas.transform.localScale, mv_end_canvas_scale, step_canvas_scale);
 			yield return new WaitForSeconds (step);
 		}
 		StartCoroutine (f_Dinozavr ());

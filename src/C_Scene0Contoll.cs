@@ -55,15 +55,15 @@ public class C_Scene0Contoll : MonoBehaviour
         float count_steps = (mv_camera.GetComponent<Camera>().orthographicSize - 2f) / step;
         // Per-step distances are chosen so the camera and canvas arrive in the same number of
         // steps as the zoom.
-        float step1 = Vector3.Distance(mv_camera.transform.position, mv_end_camera_pos) / count_steps;
-        float step2 = Vector3.Distance(mv_canvas.transform.localScale, mv_end_canvas_scale) / count_steps;
+        float step_cam_position = Vector3.Distance(mv_camera.transform.position, mv_end_camera_pos) / count_steps;
+        float step_canvas_scale = Vector3.Distance(mv_canvas.transform.localScale, mv_end_canvas_scale) / count_steps;
 
         for (float i = mv_camera.GetComponent<Camera>().orthographicSize; i > 2f; i -= step)
         {
-            mv_camera.transform.position = Vector3.MoveTowards(mv_camera.transform.position, mv_end_camera_pos, step1);
+            mv_camera.transform.position = Vector3.MoveTowards(mv_camera.transform.position, mv_end_camera_pos, step_cam_position);
             mv_canvas.transform.position = Vector3.MoveTowards(mv_canvas.transform.position, new Vector3(mv_camera.transform.position.x, mv_camera.transform.position.y, mv_canvas.transform.position.z), 1f);
             mv_camera.GetComponent<Camera>().orthographicSize -= step;
-            mv_canvas.transform.localScale = Vector3.MoveTowards(mv_canvas.transform.localScale, mv_end_canvas_scale, step2);
+            mv_canvas.transform.localScale = Vector3.MoveTowards(mv_canvas.transform.localScale, mv_end_canvas_scale, step_canvas_scale);
             // Each step waits step seconds, so 150 steps at 0.02 take about 3 seconds plus frame
             // time.
             yield return new WaitForSeconds(step);
