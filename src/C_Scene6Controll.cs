@@ -795,7 +795,7 @@ public class C_Scene6Controll : MonoBehaviour
         yield return true;
     }
 
-    public IEnumerator OverrideAllChildren2(Transform pTransform, string name)
+    public IEnumerator HideAllChildren(Transform pTransform, string name)
     {
         foreach (Transform child in pTransform)
         {
@@ -805,7 +805,7 @@ public class C_Scene6Controll : MonoBehaviour
             }
             if (HasChildren(child))
             {
-                StartCoroutine(OverrideAllChildren2(child, name));
+                StartCoroutine(HideAllChildren(child, name));
             }
         }
         yield return true;
@@ -951,8 +951,8 @@ public class C_Scene6Controll : MonoBehaviour
         }
         for (int i = 0; i < ml_persons.Count; i++)
         {
-            StartCoroutine(OverrideAllChildren2(ml_persons[i].transform, "masterok"));
-            StartCoroutine(OverrideAllChildren2(ml_persons[i].transform, "kaska"));
+            StartCoroutine(HideAllChildren(ml_persons[i].transform, "masterok"));
+            StartCoroutine(HideAllChildren(ml_persons[i].transform, "kaska"));
             ml_persons[i].transform.localScale -= ml_persons[i].transform.localScale * 0.3f;
         }
         for (float i = 1f; i > 0; i -= 0.01f)
